@@ -1,0 +1,14 @@
+// Does the host's part: Word loads the add-in and its ribbon calls RibbonCallbacks. This creates the
+// real RibbonCallbacks and calls the callback named on the command line.
+using System;
+using Symenex.IQ.Extensions;
+
+static class Program
+{
+  [STAThread]
+  static void Main(string[] args)
+  {
+    RibbonCallbacks ribbon = new RibbonCallbacks();
+    if (args[0] == "ResetHelpText") { ribbon.ResetHelpText(); }
+  }
+}
