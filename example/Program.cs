@@ -10,5 +10,10 @@ static class Program
   {
     RibbonCallbacks ribbon = new RibbonCallbacks();
     if (args[0] == "ResetHelpText") { ribbon.ResetHelpText(); }
+    if (args[0] == "CreatePDF")
+    {
+      ribbon.Word(new Stubs.WordStandIn(args[1]));
+      ribbon.CreatePDF(false, null, args.Length > 2 && bool.Parse(args[2]));
+    }
   }
 }

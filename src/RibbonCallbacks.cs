@@ -84,8 +84,9 @@ namespace Symenex.IQ.Extensions
           strTempPath = sfd.FileName;
           if (RibbonCallbacks.SaveAsPDF(_wordApp.ActiveDocument, strTempPath, usePdfAstandards))
           {
-            // Opens the PDF with whatever program the shell associates with .pdf.
-            System.Diagnostics.Process.Start(strTempPath);
+            // Opens the PDF with whatever program the shell associates with .pdf (xdg-open where Mono runs on Unix).
+            if (Environment.OSVersion.Platform == PlatformID.Unix) { System.Diagnostics.Process.Start("xdg-open", "\"" + strTempPath + "\""); }
+            else { System.Diagnostics.Process.Start(strTempPath); }
           }
         }
       }
@@ -105,7 +106,7 @@ namespace Symenex.IQ.Extensions
         
         // Called late-bound so the optional arguments can be passed as Missing. The last argument
         // turns on PDF/A (ISO 19005-1) output when usePdfAstandards is true.
-        doc.GetType().InvokeMember("ExportAsFixedFormat", System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.Public, null, doc,
+        doc.GetType().InvokeMember("ExportAsFixedFormat", System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance, null, doc,
           new object[] {
             pdfFile.FullName,//var OutputFileName: OleVariant; 
             Microsoft.Office.Interop.Word.WdExportFormat.wdExportFormatPDF,//var ExportFormat: OleVariant; 
