@@ -13,7 +13,7 @@ static class Program
     if (args[0] == "CreatePDF")
     {
       ribbon.Word(new Stubs.WordStandIn(args[1]));
-      ribbon.CreatePDF(false, null, args.Length > 2 && bool.Parse(args[2]));
+      ribbon.CreatePDF(args.Length > 3, args.Length > 3 ? args[3] : null, args.Length > 2 && bool.Parse(args[2]));
     }
   }
 }

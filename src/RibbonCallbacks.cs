@@ -52,7 +52,7 @@ namespace Symenex.IQ.Extensions
           Microsoft.Office.Interop.Outlook.Application oApp = (Microsoft.Office.Interop.Outlook.Application)Interaction.CreateObject("Outlook.Application", "");
 
           //Create the new message by using the simplest approach.
-          Microsoft.Office.Interop.Outlook.MailItem eMail = (Microsoft.Office.Interop.Outlook.MailItem)objClassType.InvokeMember("CreateItem", BindingFlags.InvokeMethod | BindingFlags.Public, null, oApp, new object[] { Microsoft.Office.Interop.Outlook.OlItemType.olMailItem });
+          Microsoft.Office.Interop.Outlook.MailItem eMail = (Microsoft.Office.Interop.Outlook.MailItem)objClassType.InvokeMember("CreateItem", BindingFlags.InvokeMethod | BindingFlags.Public | BindingFlags.Instance, null, oApp, new object[] { Microsoft.Office.Interop.Outlook.OlItemType.olMailItem });
 
           //Set the properties on the MailItem.
           eMail.Subject = emailSubject;

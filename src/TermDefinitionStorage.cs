@@ -6,22 +6,18 @@ using System.Xml.Serialization;
 namespace Symenex.IQ.Build
 {
   /// <summary>
-  /// The term definitions, kept in TermDefinitions.xml in the Symenex folder of the user's application data.
+  /// The term definitions, kept in Symenex/TermDefinitions.xml in the user's application data.
   /// </summary>
   public class TermDefinitionStorage
   {
     private static TermDefinitionStorage _cachedInstance;
     private static readonly XmlSerializer _serializer = new XmlSerializer(typeof(TermDefinitionStorage));
+    private static readonly string _path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Symenex", "TermDefinitions.xml");
 
     public List<TermDefinition> Terms = new List<TermDefinition>();
 
-    private static string FilePath
-    {
-      get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Symenex", "TermDefinitions.xml"); }
-    }
-
     /// <summary>
-    /// Loaded from the file on first use, empty when there is none, and kept.
+    /// Loaded on first use, empty when there is no file, and kept.
     /// </summary>
     public static TermDefinitionStorage CachedInstance
     {
@@ -29,11 +25,7 @@ namespace Symenex.IQ.Build
       {
         if (_cachedInstance == null)
         {
-          _cachedInstance = new TermDefinitionStorage();
-          if (File.Exists(FilePath))
-          {
-            using (FileStream file = File.OpenRead(FilePath)) { _cachedInstance = (TermDefinitionStorage)_serializer.Deserialize(file); }
-          }
+          _cachedInstance = File.Exists(_path) ? (TermDefinitionStorage)_serializer.Deserialize(new StringReader(File.ReadAllText(_path))) : new TermDefinitionStorage();
         }
         return _cachedInstance;
       }
@@ -46,8 +38,8 @@ namespace Symenex.IQ.Build
 
     public void Save()
     {
-      Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
-      using (FileStream file = File.Create(FilePath)) { _serializer.Serialize(file, this); }
+      Directory.CreateDirectory(Path.GetDirectoryName(_path));
+      using (StreamWriter file = new StreamWriter(_path)) { _serializer.Serialize(file, this); }
     }
   }
 

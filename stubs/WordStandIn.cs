@@ -21,10 +21,7 @@ namespace Stubs
     {
       string outDir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
       string filter = UseISO19005_1 ? "'pdf:writer_pdf_Export:{\"SelectPdfVersion\":{\"type\":\"long\",\"value\":\"1\"}}'" : "pdf";
-      using (Process soffice = Process.Start("soffice", "--headless --convert-to " + filter + " --outdir '" + outDir + "' '" + FullName + "'"))
-      {
-        soffice.WaitForExit();
-      }
+      Process.Start("soffice", "--headless --convert-to " + filter + " --outdir '" + outDir + "' '" + FullName + "'").WaitForExit();
       File.Move(Path.Combine(outDir, Path.GetFileNameWithoutExtension(FullName) + ".pdf"), OutputFileName);
     }
   }

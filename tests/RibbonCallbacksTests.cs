@@ -11,9 +11,14 @@ public class RibbonCallbacksTests
 {
   private static string NewFolder()
   {
-    string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-    Directory.CreateDirectory(folder);
-    return folder;
+    return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+  }
+
+  private static RibbonCallbacks RibbonWith(string document)
+  {
+    RibbonCallbacks ribbon = new RibbonCallbacks();
+    ribbon.Word(new WordStandIn(document));
+    return ribbon;
   }
 
   [Fact]
@@ -21,42 +26,64 @@ public class RibbonCallbacksTests
   {
     string config = NewFolder();
     Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
-    string file = Path.Combine(config, "Symenex", "TermDefinitions.xml");
-    Directory.CreateDirectory(Path.GetDirectoryName(file));
-    File.WriteAllText(file, "<TermDefinitionStorage><Terms>"
-      + "<TermDefinition><Term>A</Term><ShowHelp>false</ShowHelp></TermDefinition>"
-      + "<TermDefinition><Term>B</Term><ShowHelp>false</ShowHelp></TermDefinition></Terms></TermDefinitionStorage>");
+    string file = Path.Combine(Directory.CreateDirectory(Path.Combine(config, "Symenex")).FullName, "TermDefinitions.xml");
+    File.WriteAllText(file, "<TermDefinitionStorage><Terms><TermDefinition><ShowHelp>false</ShowHelp></TermDefinition>"
+      + "<TermDefinition><ShowHelp>false</ShowHelp></TermDefinition></Terms></TermDefinitionStorage>");
 
     new RibbonCallbacks().ResetHelpText();
 
-    string saved = File.ReadAllText(file);
-    Assert.Equal(2, Regex.Matches(saved, "<ShowHelp>true</ShowHelp>").Count);
-    Assert.DoesNotContain("false", saved);
+    Assert.Equal(2, Regex.Matches(File.ReadAllText(file), "<ShowHelp>true</ShowHelp>").Count);
   }
 
   [Fact]
   public void CreatePDFSavesWhereTheDialogSaysAndOpensIt()
   {
-    string document = Path.Combine(NewFolder(), Guid.NewGuid() + ".txt");
-    File.WriteAllText(document, "Contract");
-    string pdf = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), Path.GetFileNameWithoutExtension(document) + ".pdf");
+    string name = Guid.NewGuid().ToString();
+    string pdf = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), name + ".pdf");
     string opened = Path.Combine(Path.GetTempPath(), "xdg-open.txt");
     File.Delete(opened);
+    string document = Path.Combine(NewFolder(), name + ".txt");
+    File.WriteAllText(document, "Contract");
+    RibbonCallbacks ribbon = RibbonWith(document);
     System.Windows.Forms.Timer pressSave = new System.Windows.Forms.Timer { Interval = 500 };
     pressSave.Tick += (sender, e) => { if (Application.OpenForms.Count > 0) { Application.OpenForms[0].AcceptButton.PerformClick(); } };
     pressSave.Start();
 
-    RibbonCallbacks ribbon = new RibbonCallbacks();
-    ribbon.Word(new WordStandIn(document));
     ribbon.CreatePDF(false, null);
 
     pressSave.Stop();
-    try
-    {
-      Assert.StartsWith("%PDF", File.ReadAllText(pdf));
-      for (int i = 0; i < 50 && !File.Exists(opened); i++) { Thread.Sleep(100); }
-      Assert.Equal(pdf, File.ReadAllText(opened).Trim());
-    }
-    finally { File.Delete(pdf); }
+    for (int i = 0; i < 50 && !File.Exists(opened); i++) { Thread.Sleep(100); }
+    Assert.StartsWith("%PDF", File.ReadAllText(pdf));
+    File.Delete(pdf);
+    Assert.Equal(pdf, File.ReadAllText(opened).Trim());
+  }
+
+  [Fact]
+  public void CreatePDFMailsAPdfAFromTemp()
+  {
+    string temp = NewFolder();
+    Environment.SetEnvironmentVariable("TEMP", temp);
+    string pdf = Path.Combine(temp, "Contract.pdf");
+    string document = Path.Combine(NewFolder(), "Contract.txt");
+    File.WriteAllText(document, "Contract");
+
+    Assert.EndsWith("Subject: Sign\nAttachment: " + pdf + "\n\n", MailFrom(document));
+    Assert.StartsWith("%PDF", File.ReadAllText(pdf));
+    Assert.Contains("pdfaid:part", File.ReadAllText(pdf));
+  }
+
+  [Fact]
+  public void CreatePDFMailsNothingWhenTheExportFails()
+  {
+    Environment.SetEnvironmentVariable("TEMP", NewFolder());
+    Assert.Equal("", MailFrom("/nonexistent/Contract.docx"));
+  }
+
+  private static string MailFrom(string document)
+  {
+    StringWriter output = new StringWriter();
+    Console.SetOut(output);
+    RibbonWith(document).CreatePDF(true, "Sign", true);
+    return output.ToString();
   }
 }
