@@ -125,10 +125,11 @@ namespace Symenex.IQ.Extensions
           }
         );
       }
-      catch
+      catch (Exception ex)
       {
-        // Any failure, including a locked file that cannot be deleted, is reported as false;
-        // callers then neither attach nor open anything.
+        // Any failure, including a locked file that cannot be deleted, is shown to the user and
+        // reported as false; callers then neither attach nor open anything.
+        MessageBox.Show(ex.GetBaseException().Message, "Save as PDF File");
         return false;
       }
 

@@ -45,13 +45,10 @@ public class RibbonCallbacksTests
     string document = Path.Combine(NewFolder(), name + ".txt");
     File.WriteAllText(document, "Contract");
     RibbonCallbacks ribbon = RibbonWith(document);
-    System.Windows.Forms.Timer pressSave = new System.Windows.Forms.Timer { Interval = 500 };
-    pressSave.Tick += (sender, e) => { if (Application.OpenForms.Count > 0) { Application.OpenForms[0].AcceptButton.PerformClick(); } };
-    pressSave.Start();
+    Answer(dialog => dialog.AcceptButton.PerformClick());
 
     ribbon.CreatePDF(false, null);
 
-    pressSave.Stop();
     for (int i = 0; i < 50 && !File.Exists(opened); i++) { Thread.Sleep(100); }
     Assert.StartsWith("%PDF", File.ReadAllText(pdf));
     File.Delete(pdf);
@@ -76,7 +73,17 @@ public class RibbonCallbacksTests
   public void CreatePDFMailsNothingWhenTheExportFails()
   {
     Environment.SetEnvironmentVariable("TEMP", NewFolder());
+    string shown = null;
+    Answer(box => { shown = box.Text; box.Close(); });
     Assert.Equal("", MailFrom("/nonexistent/Contract.docx"));
+    Assert.Equal("Save as PDF File", shown);
+  }
+
+  private static void Answer(Action<Form> answer)
+  {
+    System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 500 };
+    timer.Tick += (sender, e) => { if (Application.OpenForms.Count > 0) { timer.Stop(); answer(Application.OpenForms[0]); } };
+    timer.Start();
   }
 
   private static string MailFrom(string document)
