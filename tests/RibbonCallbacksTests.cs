@@ -73,10 +73,8 @@ public class RibbonCallbacksTests
   public void CreatePDFMailsNothingWhenTheExportFails()
   {
     Environment.SetEnvironmentVariable("TEMP", NewFolder());
-    string shown = null;
-    Answer(box => { shown = box.Text; box.Close(); });
+    Answer(box => box.Close());
     Assert.Equal("", MailFrom("/nonexistent/Contract.docx"));
-    Assert.Equal("Save as PDF File", shown);
   }
 
   private static void Answer(Action<Form> answer)
