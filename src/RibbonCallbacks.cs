@@ -70,23 +70,23 @@ namespace Symenex.IQ.Extensions
       }
 
       // The user's Documents folder only seeds the dialog's starting directory.
-      string strTempPath = System.Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-      strTempPath = System.IO.Path.Combine(strTempPath, saveFileName);
+      string strSavePath = System.Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+      strSavePath = System.IO.Path.Combine(strSavePath, saveFileName);
       
       using (SaveFileDialog sfd = new SaveFileDialog())
       {
         sfd.Title = "Save as PDF File";
-        sfd.InitialDirectory = Path.GetDirectoryName(strTempPath);
+        sfd.InitialDirectory = Path.GetDirectoryName(strSavePath);
         sfd.FileName = saveFileName;
         sfd.Filter = "PDF File (*.pdf)|*.pdf";
         if (sfd.ShowDialog() == DialogResult.OK)
         {
-          strTempPath = sfd.FileName;
-          if (RibbonCallbacks.SaveAsPDF(_wordApp.ActiveDocument, strTempPath, usePdfAstandards))
+          strSavePath = sfd.FileName;
+          if (RibbonCallbacks.SaveAsPDF(_wordApp.ActiveDocument, strSavePath, usePdfAstandards))
           {
             // Opens the PDF with whatever program the shell associates with .pdf (xdg-open where Mono runs on Unix).
-            if (Environment.OSVersion.Platform == PlatformID.Unix) { System.Diagnostics.Process.Start("xdg-open", "\"" + strTempPath + "\""); }
-            else { System.Diagnostics.Process.Start(strTempPath); }
+            if (Environment.OSVersion.Platform == PlatformID.Unix) { System.Diagnostics.Process.Start("xdg-open", "\"" + strSavePath + "\""); }
+            else { System.Diagnostics.Process.Start(strSavePath); }
           }
         }
       }
