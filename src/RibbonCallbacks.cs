@@ -63,7 +63,7 @@ namespace Symenex.IQ.Extensions
 
           eMail.Body = "";
           //Display the message.
-          ((Microsoft.Office.Interop.Outlook._MailItem)eMail).Display(Type.Missing);
+          eMail.Display(Type.Missing);
         }
         // The e-mail path never shows the save dialog, whether or not the export succeeded.
         return;

@@ -9,7 +9,7 @@ namespace Microsoft.Office.Interop.Outlook
 
   public enum OlItemType { olMailItem = 0 }
 
-  public interface _MailItem
+  public interface MailItem
   {
     string Subject { get; set; }
     string To { get; set; }
@@ -17,8 +17,6 @@ namespace Microsoft.Office.Interop.Outlook
     Attachments Attachments { get; }
     void Display(object Modal);
   }
-
-  public interface MailItem : _MailItem { }
 
   public interface Attachments
   {
